@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class GameUI : MonoBehaviour {
+	public static int soundoff;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class playerControll : MonoBehaviour {
+	public static int carselected;
+}
