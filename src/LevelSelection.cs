@@ -19,12 +19,11 @@ public class LevelSelection : MonoBehaviour
             PlayerPrefs.SetInt("LevelOpen", 1);
         }
 
-        // The value 11 is clamped back to 10; levelOpen below is fixed at 10 regardless of the
-        // saved value.
+        // The value 11 is clamped back to 10; levelOpen below is the saved value.
         if (PlayerPrefs.GetInt("LevelOpen") == 11)
             PlayerPrefs.SetInt("LevelOpen", 10);
 
-        levelOpen = 10;
+        levelOpen = PlayerPrefs.GetInt("LevelOpen");
     }
 
     AndroidJavaClass exitClass;
@@ -52,7 +51,7 @@ public class LevelSelection : MonoBehaviour
 
             }
         }
-        // levels must hold at least levelOpen (10) entries, or this throws every frame. The loop
+        // levels must hold at least levelOpen entries, or this throws every frame. The loop
         // repeats on every frame.
         for (int i = 0; i < levelOpen; i++)
         {
