@@ -172,7 +172,10 @@ public static class Program
             v12.fake1.AddComponent<CharterScript>();
             v12.fake2.AddComponent<charterscript2>();
         }
-        follow.tar3 = Obj("tar3").transform;
-        follow.tar4 = Obj("tar4").transform;
+        if (video is lvl14video)
+        {
+            follow.tar3 = Obj("tar3").transform;
+            follow.tar4 = Obj("tar4").transform;
+        }
     }
 }
