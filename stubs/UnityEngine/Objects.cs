@@ -171,8 +171,9 @@ namespace UnityEngine
                 {
                     float o = ray.origin[i], d = ray.direction[i], lo = go.transform.position[i] - 0.5f, hi = lo + 1;
                     if (d == 0) { if (o < lo || o > hi) far = -1; continue; }
-                    near = Math.Max(near, Math.Min((lo - o) / d, (hi - o) / d));
-                    far = Math.Min(far, Math.Max((lo - o) / d, (hi - o) / d));
+                    float t1 = (lo - o) / d, t2 = (hi - o) / d;
+                    near = Math.Max(near, Math.Min(t1, t2));
+                    far = Math.Min(far, Math.Max(t1, t2));
                 }
                 if (near <= far && near < nearest) { nearest = near; hit.collider = c; }
             }
