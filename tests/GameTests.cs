@@ -24,6 +24,7 @@ public class GameTests
     static int Count(string name) => Engine.objects.Count(o => o.name == name);
     static GameDialogs Dialogs => Camera.main.GetComponent<GameDialogs>();
     static void Send(string method, object value = null) => Camera.main.gameObject.SendMessageUpwards(method, value);
+    int Ads() => printed.ToString().Split('\n').Count(l => l.EndsWith("interstitial shown"));
     static bool Playing(string name, string clip) => Find(name).GetComponent<Animation>().IsPlaying(clip);
     static bool Open(string level) => Find(level).GetComponent<BoxCollider>().enabled && !Find(level).GetComponent<SpriteRenderer>().enabled;
     static bool Locked(string level) => !Find(level).GetComponent<BoxCollider>().enabled && Find(level).GetComponent<SpriteRenderer>().enabled;
@@ -120,12 +121,12 @@ public class GameTests
         Shown(true, "success", "allBG");
         Shown(false, "canvas", "joystick", "btnCar", "fighter", "btn_Paused");
         Send("Dia_Failed");
-        Assert.Single(printed.ToString().Split('\n'), l => l.EndsWith("interstitial shown"));
+        Assert.Equal(1, Ads());
 
         Program.Load("level1");
         Send("Dia_Success");
         Assert.Equal(4, PlayerPrefs.GetInt("LevelOpen"));
-        Assert.Equal(2, printed.ToString().Split('\n').Count(l => l.EndsWith("interstitial shown")));
+        Assert.Equal(2, Ads());
     }
 
     [Theory]
