@@ -45,17 +45,17 @@ public class lvl14video : MonoBehaviour
 
         // Stays visible through all three shots. bulletPos1 needs at least one child.
         bulletPos1.transform.GetChild(0).gameObject.SetActive(true);
-        chunks1 = Instantiate(effect1, bulletPos1.transform.position, bulletPos1.transform.rotation) as GameObject;
+        chunks1 = Instantiate(effect1, bulletPos1.transform.position, bulletPos1.transform.rotation);
 
         yield return new WaitForSeconds(1.00f);
 
         maincamera.SendMessageUpwards("SetTar3");
-        chunks2 = Instantiate(effect2, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos2.transform.position, bulletPos2.transform.rotation);
 
         yield return new WaitForSeconds(1.00f);
 
         maincamera.SendMessageUpwards("SetTar4");
-        chunks3 = Instantiate(effect3, bulletPos3.transform.position, bulletPos3.transform.rotation) as GameObject;
+        chunks3 = Instantiate(effect3, bulletPos3.transform.position, bulletPos3.transform.rotation);
 
         yield return new WaitForSeconds(0.20f);
         bulletPos1.transform.GetChild(0).gameObject.SetActive(false);

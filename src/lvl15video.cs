@@ -43,7 +43,7 @@ public class lvl15video : MonoBehaviour
 
         // effect2 always spawns at bulletPos and effect22 at bulletPos2. chunks2 and chunks22 keep
         // only the latest instance.
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         // Child 5 of fake1 and child 13 of fake2 are switched on here and off at the end.
         // Reordering either hierarchy changes which object is shown.
         fake1.transform.GetChild(5).gameObject.SetActive(true);
@@ -51,7 +51,7 @@ public class lvl15video : MonoBehaviour
         // "idle1".
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake2.transform.GetChild(13).gameObject.SetActive(true);
         fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
@@ -59,60 +59,60 @@ public class lvl15video : MonoBehaviour
 
         // This volley spawns two of each effect in the same frame and at the same point. So do the
         // volleys at 1.01 and 2.01 s.
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
         yield return new WaitForSeconds(0.50f);
 
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
         yield return new WaitForSeconds(0.50f);
 
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
         yield return new WaitForSeconds(0.50f);
 
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
         yield return new WaitForSeconds(0.50f);
 
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
         yield return new WaitForSeconds(0.50f);

@@ -25,7 +25,7 @@ public class videolevel10 : MonoBehaviour {
 		// Child 13 of fake1 is switched on for each shot and off again after the hit.
 		fake1.transform.GetChild(13).gameObject.SetActive(true);
 		// Each shot spawns a new effect2 copy at bulletPos; chunks2 keeps only the latest one.
-		chunks2 = Instantiate(effect2,bulletPos.transform.position,bulletPos.transform.rotation) as GameObject;
+		chunks2 = Instantiate(effect2,bulletPos.transform.position,bulletPos.transform.rotation);
 				fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 				yield return new WaitForSeconds(.5f);
 				fake2.transform.GetChild(14).gameObject.SetActive(true);
@@ -36,7 +36,7 @@ public class videolevel10 : MonoBehaviour {
 		yield return new WaitForSeconds(1.0f);
 		fake2.transform.GetChild(14).gameObject.SetActive(false);
 		fake1.transform.GetChild(13).gameObject.SetActive(true);
-		chunks2 = Instantiate(effect2,bulletPos.transform.position,bulletPos.transform.rotation) as GameObject;
+		chunks2 = Instantiate(effect2,bulletPos.transform.position,bulletPos.transform.rotation);
 				fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 				yield return new WaitForSeconds(.5f);
 				fake2.transform.GetChild(14).gameObject.SetActive(true);
@@ -46,7 +46,7 @@ public class videolevel10 : MonoBehaviour {
 		yield return new WaitForSeconds(1.0f);
 		fake2.transform.GetChild(14).gameObject.SetActive(false);
 		fake1.transform.GetChild(13).gameObject.SetActive(true);
-					chunks2 = Instantiate(effect2,bulletPos.transform.position,bulletPos.transform.rotation) as GameObject;
+					chunks2 = Instantiate(effect2,bulletPos.transform.position,bulletPos.transform.rotation);
 				fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 				yield return new WaitForSeconds(.5f);
 				fake2.transform.GetChild(14).gameObject.SetActive(false);

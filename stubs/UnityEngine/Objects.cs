@@ -39,13 +39,13 @@ namespace UnityEngine
             Engine.Log(obj.name + " destroyed");
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             var clone = new GameObject(original.name + "(Clone)");
             clone.transform.position = position;
             clone.transform.rotation = rotation;
             Engine.Log(clone.name + " instantiated");
-            return clone;
+            return (T)(Object)clone;
         }
     }
 
