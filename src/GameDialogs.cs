@@ -185,8 +185,8 @@ public class GameDialogs : MonoBehaviour {
         btnFire.SetActive(true);
         btnCar.SetActive(true);
         video.SetActive(false);
-        GameObject.FindWithTag("MainCamera").transform.gameObject.GetComponent<AudioSource>().Play();
-        GameObject.FindWithTag("MainCamera").transform.gameObject.GetComponent<AudioSource>().loop = true;
+        GameObject.FindWithTag("MainCamera").GetComponent<AudioSource>().Play();
+        GameObject.FindWithTag("MainCamera").GetComponent<AudioSource>().loop = true;
        
     }
 
