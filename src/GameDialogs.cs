@@ -69,7 +69,7 @@ public class GameDialogs : MonoBehaviour {
         PlayerPrefs.SetInt("myCash", PlayerPrefs.GetInt("myCash") + 100);
 
         allBG.SetActive(true);
-        DisableVehControls(false);
+        ShowVehControls(false);
 		
 		ShowAdd();
 		
@@ -88,7 +88,7 @@ public class GameDialogs : MonoBehaviour {
         btn_Paused.SetActive(false);
         failed.SetActive(true);
         allBG.SetActive(true);
-        DisableVehControls(false);
+        ShowVehControls(false);
 
         ShowAdd();
     }
@@ -96,14 +96,14 @@ public class GameDialogs : MonoBehaviour {
     /// Passing true shows the pause screen and hides the vehicle controls; false does the reverse,
     /// so callers pass the shown state.
     /// </summary>
-    public void Dia_Paused(bool a)
+    public void Dia_Paused(bool show)
     {
 
-        paused.SetActive(a);
-        allBG.SetActive(a);
+        paused.SetActive(show);
+        allBG.SetActive(show);
 
 
-        DisableVehControls(!a);
+        ShowVehControls(!show);
     }
 
     /// <summary>
@@ -114,7 +114,7 @@ public class GameDialogs : MonoBehaviour {
         TimeController.isGamePaused = true;
         gameover.SetActive(true);
         allBG.SetActive(true);
-        DisableVehControls(false);
+        ShowVehControls(false);
 
         ShowAdd();
     }
@@ -125,26 +125,26 @@ public class GameDialogs : MonoBehaviour {
         btn_Paused.SetActive(false);
         timesup.SetActive(true);
         allBG.SetActive(true);
-        DisableVehControls(false);
+        ShowVehControls(false);
 
         ShowAdd();
     }
 
 
     /// <summary>
-    /// The name reads as disable, but the argument is the active state: false hides the controls
-    /// and true shows them. Only the set for the current mode (robot or car) is toggled.
+    /// True shows the controls and false hides them. Only the set for the current mode (robot or
+    /// car) is toggled.
     /// </summary>
-    public void DisableVehControls(bool a)
+    public void ShowVehControls(bool show)
     {
-        canvas.SetActive(a);
+        canvas.SetActive(show);
         if (!TimeController.isCar)
         {
-            joystick.SetActive(a);
-            btnCar.SetActive(a);
+            joystick.SetActive(show);
+            btnCar.SetActive(show);
             if (fighter)
             {
-                fighter.SetActive(a);
+                fighter.SetActive(show);
             }
 			
            
@@ -152,13 +152,13 @@ public class GameDialogs : MonoBehaviour {
         }
         else
         {
-            btnRobot.SetActive(a);
-            carUICam.SetActive(a);
+            btnRobot.SetActive(show);
+            carUICam.SetActive(show);
             // The car may already be destroyed, which is also the case that triggers the failure
             // coroutine.
             if (car)
             {
-                car.SetActive(a);
+                car.SetActive(show);
             }
         }
     }
