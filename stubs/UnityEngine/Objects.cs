@@ -45,7 +45,7 @@ namespace UnityEngine
             clone.transform.position = position;
             clone.transform.rotation = rotation;
             Engine.Log(clone.name + " instantiated");
-            return (T)(Object)clone;
+            return clone as T;
         }
     }
 
